@@ -29,7 +29,7 @@ public class SharedComponents : MonoBehaviour {
 		road
 	}
 
-	public enum Language {ar, en, fr}
+	public enum Language {arabic, en, fr}
 	private static Language currentLanguage;
 	public static Language CurrentLanguage{
 		get { return currentLanguage;}
@@ -300,17 +300,16 @@ public class SharedComponents : MonoBehaviour {
 	/// </summary>
 	/// <param name="cardNumber">Card number.</param>
 	private static void saveLastSolvedCard(int cardNumber){
-		// The key uses the cached section and category fields, which are only filled once their
-		// properties have been read or set; before that they are 0.
-		int solvedCardNumber = PlayerPrefs.GetInt("LastSolvedCard_"+section+"_"+category, 0);
+		// The key is per section and category, read through their properties.
+		int solvedCardNumber = PlayerPrefs.GetInt("LastSolvedCard_"+Section+"_"+Category, 0);
 		if(cardNumber > solvedCardNumber){
-			PlayerPrefs.SetInt("LastSolvedCard_"+section+"_"+category, cardNumber);
+			PlayerPrefs.SetInt("LastSolvedCard_"+Section+"_"+Category, cardNumber);
 		}
 	}
 
 	void Awake(){
-		// Reads the key "LastSolvedCard", not the per-section key that saveLastSolvedCard writes.
-		lastsolvedcard = PlayerPrefs.GetInt ("LastSolvedCard", 0);
+		// Reads the per-section key that saveLastSolvedCard writes.
+		lastsolvedcard = PlayerPrefs.GetInt ("LastSolvedCard_"+Section+"_"+Category, 0);
 		issolvemode = false;
 		ispaused = false;
 		istutorial = false;

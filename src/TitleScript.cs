@@ -8,7 +8,7 @@ public class TitleScript : MonoBehaviour {
 	public Transform promoPnl;
 
 	public void OnClick(){
-		SharedComponents.CurrentLanguage = SharedComponents.Language.ar;
+		SharedComponents.CurrentLanguage = SharedComponents.Language.arabic;
 		SharedComponents.CurrentSector = SharedComponents.Sector.main;
 		SceneManager.LoadScene("scenes/school/LoadingLevelsScene");
 	}

@@ -121,6 +121,7 @@ public class sc_gameScript : MonoBehaviour {
 
         // Every child of the scene must have a Background, or the switch below throws. Only
         // toggles for backdrops present in this scene are shown.
+        resetToggles();
         for (int index = 0; index < selectedAlphabetObj.childCount; index++)
         {
             Transform child = selectedAlphabetObj.GetChild(index);
