@@ -100,9 +100,9 @@ public static class Scenes
 		Transform[] toggles = new Transform[6];
 		foreach (SharedComponents.Backgrounds bg in Enum.GetValues(typeof(SharedComponents.Backgrounds)))
 		{
-			toggles[(int)bg] = Make("tgl_" + bg, canvas).transform;
-			toggles[(int)bg].gameObject.AddComponent<Toggle>();
-			Script<Background>(toggles[(int)bg].gameObject, b => b.background = bg);
+			GameObject toggle = Make("tgl_" + bg, canvas);
+			toggle.AddComponent<Toggle>();
+			toggles[(int)bg] = Script<Background>(toggle, b => b.background = bg).transform;
 		}
 		sc_gameScript game = Script<sc_gameScript>(canvas.gameObject, s => {
 			s.canvas = canvas; s.container = container; s.label = label;
