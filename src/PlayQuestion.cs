@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays this object's sound on every frame it counts as touched.
+/// Plays this object's sound once each time it becomes touched.
 /// </summary>
 public class PlayQuestion : MonoBehaviour {
 
 	bool isTouched = false;
+
+	bool wasTouched = false;
 
 	bool isIphone = false;
 
@@ -71,9 +73,10 @@ public class PlayQuestion : MonoBehaviour {
 				}
 			}
 		}
-		// Runs outside the mode check, so a touch held when pausing keeps replaying the sound.
-		if (isTouched) {
+		// Plays only on the frame the touch begins, so a held touch lets the clip play through.
+		if (isTouched && !wasTouched) {
 			GetComponent<AudioSource> ().Play();
 		}
+		wasTouched = isTouched;
 	}
 }

@@ -104,7 +104,7 @@ public class PuzzleTests : SceneTest
 	}
 
 	[Fact]
-	public void QuestionPlaysWhilePressedOnAnyOfItsColliders()
+	public void QuestionPlaysOncePerPressOnAnyOfItsColliders()
 	{
 		GameObject question = Scenes.Make("question");
 		AudioClip clip = question.AddComponent<AudioSource>().clip = new AudioClip();
@@ -119,9 +119,15 @@ public class PuzzleTests : SceneTest
 		SharedComponents.isTutorial = false;
 		Input.PressMouse(new Vector3(5, 0));
 		EngineHost.Run(2);
-		Assert.Equal(2, Plays(clip));
-		Input.ReleaseMouse();
+		Assert.Equal(1, Plays(clip));
+		SharedComponents.isPaused = true;
 		EngineHost.Run(2);
+		Assert.Equal(1, Plays(clip));
+		SharedComponents.isPaused = false;
+		Input.ReleaseMouse();
+		EngineHost.Frame();
+		Input.PressMouse(new Vector3(5, 0));
+		EngineHost.Frame();
 		Assert.Equal(2, Plays(clip));
 	}
 
