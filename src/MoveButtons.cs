@@ -234,23 +234,22 @@ public class MoveButtons : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Despite the variable name, this compares the absolute distance on one axis, not a squared
-	/// distance; "y_guid" compares y and any other tag compares x. Returns null for an empty array.
+	/// Compares the absolute distance on one axis: "y_guid" compares y and any other tag compares x.
+	/// Returns null for an empty array.
 	/// </summary>
-	private Transform GetClosestRefPoint(Transform[] enemies, string tag, Vector2 touchpos){
+	private Transform GetClosestRefPoint(Transform[] refPoints, string tag, Vector2 touchpos){
 		Transform bestTarget = null;
-		float closestDistanceSqr = Mathf.Infinity;
-		Vector3 currentPosition = transform.position;
+		float closestDistance = Mathf.Infinity;
 		
-		foreach (Transform potentialTarget in enemies) {
+		foreach (Transform potentialTarget in refPoints) {
 			float componentDistance;
 			if(tag.Equals("y_guid")){
 				componentDistance = Mathf.Abs(potentialTarget.position.y-touchpos.y);
 			}else{
 				componentDistance = Mathf.Abs(potentialTarget.position.x-touchpos.x);
 			}
-			if(componentDistance<closestDistanceSqr){
-				closestDistanceSqr = componentDistance;
+			if(componentDistance<closestDistance){
+				closestDistance = componentDistance;
 				bestTarget = potentialTarget;
 			}
 		}
