@@ -9,7 +9,7 @@ public class SharedComponents : MonoBehaviour {
 	private static int currentcard = 1;
 
 	private static AudioClip buttonClip;
-	private static AudioClip buttonSolve;
+	private static AudioClip solveClip;
 
 	public enum Colors {
 		red,
@@ -196,10 +196,10 @@ public class SharedComponents : MonoBehaviour {
 
 	public static AudioClip SolveClip {
 		get {
-			if(buttonSolve==null){
-				buttonSolve = (AudioClip)Resources.Load("audio/solve",typeof(AudioClip));
+			if(solveClip==null){
+				solveClip = (AudioClip)Resources.Load("audio/solve",typeof(AudioClip));
 			}
-			return buttonSolve;
+			return solveClip;
 		}
 	}
 
