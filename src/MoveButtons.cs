@@ -14,13 +14,13 @@ public class MoveButtons : MonoBehaviour {
 	public Transform path;
 	public Transform[] points;
 
-	Vector2 prevTouchPos = new Vector2 (0, 0);
+	Vector2 prevTouchPos = Vector2.zero;
 
 	Vector3 currentScale = Vector3.zero;
 
-	Vector2 touchPos = new Vector2 (0, 0);
+	Vector2 touchPos = Vector2.zero;
 
-	Vector3 wp = new Vector2 (0, 0);
+	Vector3 wp = Vector3.zero;
 
 	bool hDirectionChanged = false;
 	bool vDirectionChanged = false;
@@ -39,7 +39,7 @@ public class MoveButtons : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		prevTouchPos = new Vector2 (0, 0);
+		prevTouchPos = Vector2.zero;
 		currentScale = this.transform.localScale;
 		this.transform.position = startPoint.position;
 		// The radius is enlarged by 1.3 while idle to make the token easier to grab; the original

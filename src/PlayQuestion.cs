@@ -13,9 +13,9 @@ public class PlayQuestion : MonoBehaviour {
 
 	Collider2D[] colliders;
 
-	Vector2 touchPos = new Vector2 (0, 0);
+	Vector2 touchPos = Vector2.zero;
 
-	Vector3 wp = new Vector2 (0, 0);
+	Vector3 wp = Vector3.zero;
 
 	// Use this for initialization
 	void Start () {

@@ -86,7 +86,7 @@ public class sc_gameScript : MonoBehaviour {
 
     void Awake()
     {
-        Vector3 zeroPose = new Vector3(0f, 0f, 0f);
+        Vector3 zeroPose = Vector3.zero;
 
         // Enum names form the Resources path, e.g. category teaching, language arabic and a letter
         // give "teaching/arabic/<letter>". If no asset exists at that path, Resources.Load returns
@@ -109,7 +109,7 @@ public class sc_gameScript : MonoBehaviour {
         // SetParent keeps world position by default, so scale and local position are reset
         // afterwards to sit at the container's origin.
         Clone.transform.SetParent(container);
-        Clone.transform.localScale = new Vector3(1, 1, 1);
+        Clone.transform.localScale = Vector3.one;
         Clone.transform.localPosition = zeroPose;
 
         selectedAlphabetObj = Clone.transform;
